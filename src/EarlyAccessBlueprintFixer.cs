@@ -1,0 +1,44 @@
+using UnityEngine;
+
+/// <summary>
+/// Host-only check on load that grants two blueprints when the matching landmark notes are already
+/// unlocked.
+/// </summary>
+public class EarlyAccessBlueprintFixer : MonoBehaviour
+{
+	private void Start()
+	{
+		// Only the host subscribes, so clients never grant these.
+		if (Raft_Network.IsHost)
+		{
+			SaveAndLoad.LoadComplete += OnLoadComplete;
+		}
+	}
+
+	private void OnLoadComplete()
+	{
+		Inventory_ResearchTable researchTable = ComponentManager<Inventory_ResearchTable>.Value;
+        if (!researchTable)
+        {
+			return;
+		}
+		// Each blueprint is granted only when it can still be researched, so loading again adds no
+		// duplicate.
+		if (NoteBook.HasUnlockedFrequencyNoteAtDestination(ChunkPointType.Landmark_RadioTower))
+		{
+			Item_Base itemByIndex = ItemManager.GetItemByIndex(372);
+			if (researchTable.CanResearchBlueprint(itemByIndex))
+			{
+				researchTable.ResearchBlueprint(itemByIndex);
+			}
+		}
+		if (NoteBook.HasUnlockedFrequencyNoteAtDestination(ChunkPointType.Landmark_CaravanIsland))
+		{
+			Item_Base itemByIndex2 = ItemManager.GetItemByIndex(373);
+			if (researchTable.CanResearchBlueprint(itemByIndex2))
+			{
+				researchTable.ResearchBlueprint(itemByIndex2);
+			}
+		}
+	}
+}

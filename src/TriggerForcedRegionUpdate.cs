@@ -1,0 +1,25 @@
+using UnityEngine;
+using PathCreation;
+using PathCreation.Examples;
+public class TriggerForcedRegionUpdate : MonoBehaviour
+{
+    [SerializeField]
+    private TriggerBoxAction enterAction;
+    [SerializeField]
+    private TriggerBoxAction exitAction;
+    private void Start()
+    {
+        // Removing first avoids stacking a second ForceUpdate handler on an action that already
+        // holds one.
+        enterAction.OnTriggerAction -= ForceUpdate;
+        exitAction.OnTriggerAction -= ForceUpdate;
+
+        enterAction.OnTriggerAction += ForceUpdate;
+        exitAction.OnTriggerAction += ForceUpdate;
+    }
+    private void ForceUpdate(Collider collider)
+    {
+        RegionManager.ForceUpdate();
+    }
+
+}
