@@ -1,6 +1,4 @@
 using UnityEngine;
-using PathCreation;
-using PathCreation.Examples;
 public class TriggerForcedRegionUpdate : MonoBehaviour
 {
     [SerializeField]

@@ -1,0 +1,7 @@
+public enum AnimatorPropertyType
+{
+    Float,
+    Bool,
+    Trigger,
+    Int
+}

@@ -1,0 +1,18 @@
+// Stand-in for UnityEngine.Events (part of the Unity engine): an event with runtime listeners.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    [Serializable]
+    public class UnityEvent<T0>
+    {
+        private readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
+
+        public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
+
+        public void Invoke(T0 arg0) { foreach (UnityAction<T0> listener in listeners.ToArray()) { listener(arg0); } }
+    }
+}
