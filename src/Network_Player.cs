@@ -1,3 +1,4 @@
+using Steamworks;
 using UnityEngine;
 
 /// <summary>
@@ -5,4 +6,22 @@ using UnityEngine;
 /// </summary>
 public class Network_Player : MonoBehaviour
 {
+    public CSteamID steamID;
+
+    public CarryingComponent CarryingComponent
+    {
+        get { return GetComponentInChildren<CarryingComponent>(); }
+    }
+
+    /// <summary>
+    /// Players join a running network and register with it.
+    /// </summary>
+    private void Awake()
+    {
+        if (steamID == SteamUser.GetSteamID())
+        {
+            ComponentManager<Network_Player>.Value = this;
+        }
+        ComponentManager<Raft_Network>.Value.AddPlayer(this);
+    }
 }

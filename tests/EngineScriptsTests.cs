@@ -91,8 +91,7 @@ public class EngineScriptsTests : SceneTest
     [Fact]
     public void FollowLocalPlayerStaysInsideTheZone()
     {
-        Network_Player player = Make<Network_Player>();
-        ComponentManager<Network_Player>.Value = player;
+        Network_Player player = Network(Me).GetLocalPlayer();
         player.transform.position = new Vector3(3f, 5f, 14f);
         FollowLocalPlayerXZ free = Make<FollowLocalPlayerXZ>();
         AreaZone zone = Make<AreaZone>();
@@ -143,8 +142,7 @@ public class EngineScriptsTests : SceneTest
     [Fact]
     public void EnteringEitherTriggerUpdatesTheRegionAtOnce()
     {
-        Network_Player player = Make<Network_Player>();
-        ComponentManager<Network_Player>.Value = player;
+        Network_Player player = Network(Me).GetLocalPlayer();
         AreaZone zone = Make<AreaZone>();
         RegionManager regions = Make<RegionManager>("regions", new[] { zone }, "updateInterval", 100f);
         TriggerBoxAction enter = Make<TriggerBoxAction>(), exit = Make<TriggerBoxAction>();

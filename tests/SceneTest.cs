@@ -1,17 +1,27 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
+using Steamworks;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each test starts in an empty scene; objects are made the way a scene loads them.
+/// Each test starts in an empty scene, signed in as Me; objects are made the way a scene loads them.
 /// </summary>
 public abstract class SceneTest
 {
+    protected static readonly CSteamID Me = new CSteamID(100UL), Other = new CSteamID(200UL);
+
     protected SceneTest()
     {
         EngineHost.LoadEmptyScene();
         FMODUnity.RuntimeManager.OneShots.Clear();
+        SteamNetworking.Packets.Clear();
+        SteamUser.SignedInUser = Me;
+        Raft_Network.InMenuScene = false;
     }
 
     /// <summary>A new object with T whose fields (name, value pairs) are set before it wakes.</summary>
@@ -33,5 +43,35 @@ public abstract class SceneTest
         Transform transform = new GameObject().transform;
         transform.position = new Vector3(x, y, z);
         return transform;
+    }
+
+    /// <summary>The network, hosted by the given player, with me as a player in it.</summary>
+    protected static Raft_Network Network(CSteamID host)
+    {
+        NetworkIDManager idManager = Make<NetworkIDManager>();
+        Raft_Network network = Make<Raft_Network>("NetworkIDManager", idManager, "HostID", host);
+        Player(Me);
+        return network;
+    }
+
+    protected static Network_Player Player(CSteamID id)
+    {
+        Network_Player player = Make<Network_Player>("steamID", id);
+        player.gameObject.AddComponent<CarryingComponent>();
+        return player;
+    }
+
+    /// <summary>The messages on the Steam stand-in addressed to a peer.</summary>
+    protected static List<Message> Sent(CSteamID to)
+    {
+        return SteamNetworking.Packets.Where(p => p.to == to).Select(p => (Message)new BinaryFormatter().Deserialize(new MemoryStream(p.data))).ToList();
+    }
+
+    /// <summary>Sends as another peer, as its packet would arrive here.</summary>
+    protected static void SendAs(CSteamID from, Raft_Network network, Message message)
+    {
+        SteamUser.SignedInUser = from;
+        network.SendP2P(Me, message, EP2PSend.k_EP2PSendReliable, NetworkChannel.Channel_Game);
+        SteamUser.SignedInUser = Me;
     }
 }

@@ -69,7 +69,13 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object
         {
-            return GameObject.all.Where(go => go.activeInHierarchy).SelectMany(go => go.components).OfType<T>().FirstOrDefault();
+            return FindObjectsOfType<T>().FirstOrDefault();
+        }
+
+        /// <summary>The components of type T on active objects.</summary>
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            return GameObject.all.Where(go => go.activeInHierarchy).SelectMany(go => go.components).OfType<T>().ToArray();
         }
     }
 

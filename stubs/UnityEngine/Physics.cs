@@ -45,7 +45,7 @@ namespace UnityEngine
             return hitInfo.collider != null;
         }
 
-        /// <summary>Slab test in the collider's local space; the ray's parameter stays a world distance.</summary>
+        /// <summary>Slab test in the collider's local space; the ray's parameter stays a world distance. A ray that starts inside misses, as in Unity.</summary>
         private static bool HitBox(Collider collider, Ray ray, out float distance)
         {
             Vector3 origin = collider.transform.InverseTransformPoint(ray.origin) - collider.center;
@@ -68,7 +68,7 @@ namespace UnityEngine
                 far = System.Math.Min(far, System.Math.Max(t1, t2));
             }
             distance = near;
-            return near <= far;
+            return near > 0f && near <= far;
         }
     }
 

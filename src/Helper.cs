@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+
+public static class Helper
+{
+    private static readonly Dictionary<string, string> terms = new Dictionary<string, string>
+    {
+        { "Game/PickUp", "Pick up" },
+        { "Game/PickUpX", "Pick up {itemX}" },
+        { "Game/LaunchFirework", "Launch firework" },
+        { "Game/Open", "Open" },
+        { "Game/NotEnoughReputation", "Not enough reputation" },
+        { "Game/InStock", "In stock: {itemX}" },
+        { "Game/OutOfStock", "Out of stock" },
+        { "Game/Tier", "Tier" }
+    };
+
+    /// <summary>
+    /// The English text of a term; an unknown term returns itself.
+    /// </summary>
+    public static string GetTerm(string term, bool withParameters = false)
+    {
+        if (!terms.TryGetValue(term, out string text))
+        {
+            return term;
+        }
+        return withParameters ? text.Replace("{itemX}", LocalizationParameters.itemX) : text;
+    }
+}

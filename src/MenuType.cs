@@ -1,0 +1,6 @@
+public enum MenuType
+{
+    None,
+    TradingPost,
+    Wardrobe
+}

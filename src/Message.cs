@@ -1,0 +1,12 @@
+using System;
+
+[Serializable]
+public class Message
+{
+    public Messages Type;
+
+    public Message(Messages type)
+    {
+        Type = type;
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Weather : MonoBehaviour
+{
+    public SO_Weather so_weather;
+}
