@@ -13,6 +13,11 @@ public class Network_Player : MonoBehaviour
         get { return GetComponentInChildren<CarryingComponent>(); }
     }
 
+    public PlayerInventory Inventory
+    {
+        get { return GetComponentInChildren<PlayerInventory>(); }
+    }
+
     /// <summary>
     /// Players join a running network and register with it.
     /// </summary>

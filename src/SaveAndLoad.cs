@@ -1,9 +1,30 @@
+using System;
 using System.Linq;
 using UnityEngine;
 
 public class SaveAndLoad : MonoBehaviour
 {
+    /// <summary>
+    /// Raised once, the first frame after the world's objects have started.
+    /// </summary>
+    public static event Action LoadComplete;
+
     private static uint lastObjectIndex;
+    private bool loaded;
+
+    private void Awake()
+    {
+        LoadComplete = null;
+    }
+
+    private void Update()
+    {
+        if (!loaded)
+        {
+            loaded = true;
+            LoadComplete?.Invoke();
+        }
+    }
 
     /// <summary>
     /// An index that no object in the scene has yet.

@@ -22,6 +22,16 @@ public abstract class SceneTest
         SteamNetworking.Packets.Clear();
         SteamUser.SignedInUser = Me;
         Raft_Network.InMenuScene = false;
+        GameModeValueManager.CurrentGameModeValue = new GameModeValue();
+    }
+
+    protected static Item_Base Item(int index, string name)
+    {
+        Item_Base item = ScriptableObject.CreateInstance<Item_Base>();
+        item.UniqueIndex = index;
+        item.UniqueName = name;
+        item.settings_Inventory.DisplayName = name;
+        return item;
     }
 
     /// <summary>A new object with T whose fields (name, value pairs) are set before it wakes.</summary>

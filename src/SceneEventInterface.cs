@@ -1,0 +1,9 @@
+public enum SceneEvent
+{
+    DestroyStaticInstances
+}
+
+public interface SceneEventInterface
+{
+    void OnSceneEvent(SceneEvent sceneEvent);
+}
