@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 public static class Helper
 {
@@ -24,5 +25,10 @@ public static class Helper
             return term;
         }
         return withParameters ? text.Replace("{itemX}", LocalizationParameters.itemX) : text;
+    }
+
+    public static bool LocalPlayerIsWithinDistance(Vector3 position, float distance)
+    {
+        return Vector3.Distance(ComponentManager<Network_Player>.Value.transform.position, position) <= distance;
     }
 }

@@ -13,7 +13,10 @@ public enum Messages
     TradingPost_Reputation,
     Dialogue,
     OlofThrowMeat,
-    WeatherManager_SetWeather
+    WeatherManager_SetWeather,
+    BlockCreator_RemoveBlock,
+    FireworkHand_Launch,
+    Sign_Create
 }
 
 public enum Target

@@ -18,6 +18,16 @@ public class Network_Player : MonoBehaviour
         get { return GetComponentInChildren<PlayerInventory>(); }
     }
 
+    public PlayerNetworkManager PlayerNetworkManager
+    {
+        get { return GetComponentInChildren<PlayerNetworkManager>(); }
+    }
+
+    public FireworkHand FireworkHand
+    {
+        get { return GetComponentInChildren<FireworkHand>(); }
+    }
+
     /// <summary>
     /// Players join a running network and register with it.
     /// </summary>

@@ -395,7 +395,7 @@ namespace UnityEngine
                 copy = listCopy;
                 return true;
             }
-            if (type.IsDefined(typeof(SerializableAttribute), false) && !type.Namespace.StartsWith("System") && !(value is Delegate))
+            if (type.IsDefined(typeof(SerializableAttribute), false) && !(type.Namespace ?? "").StartsWith("System") && !(value is Delegate))
             {
                 copy = RuntimeHelpers.GetUninitializedObject(type);
                 CopyFields(value, copy, map);

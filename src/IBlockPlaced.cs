@@ -1,0 +1,4 @@
+public interface IBlockPlaced
+{
+    void OnBlockPlacedInterface();
+}

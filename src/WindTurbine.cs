@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class WindTurbine : MonoBehaviour
+{
+    public bool turbineOn;
+}
