@@ -31,4 +31,12 @@ public static class Helper
     {
         return Vector3.Distance(ComponentManager<Network_Player>.Value.transform.position, position) <= distance;
     }
+
+    /// <summary>
+    /// The value's place between fromMin and fromMax, put between toMin and toMax.
+    /// </summary>
+    public static float MapValue(float fromMin, float fromMax, float value, float toMin, float toMax)
+    {
+        return toMin + (value - fromMin) / (fromMax - fromMin) * (toMax - toMin);
+    }
 }

@@ -1,0 +1,6 @@
+public enum Axis
+{
+    X,
+    Y,
+    Z
+}
