@@ -20,6 +20,7 @@ public abstract class SceneTest
         EngineHost.LoadEmptyScene();
         FMODUnity.RuntimeManager.OneShots.Clear();
         SteamNetworking.Packets.Clear();
+        SteamUserStats.Achievements.Clear();
         SteamUser.SignedInUser = Me;
         Raft_Network.InMenuScene = false;
         GameModeValueManager.CurrentGameModeValue = new GameModeValue();
