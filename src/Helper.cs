@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -38,5 +39,22 @@ public static class Helper
     public static float MapValue(float fromMin, float fromMax, float value, float toMin, float toMax)
     {
         return toMin + (value - fromMin) / (fromMax - fromMin) * (toMax - toMin);
+    }
+
+    /// <summary>
+    /// Eases toward the target; smoothing is the part of the gap left after one second.
+    /// </summary>
+    public static float Damp(float source, float target, float smoothing, float deltaTime)
+    {
+        return Mathf.Lerp(source, target, 1f - (float)Math.Pow(smoothing, deltaTime));
+    }
+
+    /// <summary>
+    /// The ray from the main camera through the middle of the screen.
+    /// </summary>
+    public static bool HitAtCursor(out RaycastHit hit, float distance)
+    {
+        Transform camera = Camera.main.transform;
+        return Physics.Raycast(new Ray(camera.position, camera.forward), out hit, distance, ~0);
     }
 }

@@ -7,6 +7,10 @@ using UnityEngine;
 public class Network_Player : MonoBehaviour
 {
     public CSteamID steamID;
+    public Transform playerPivot;
+    public PlayerModel currentModel;
+    public Animator cameraBobAnimator;
+    public FlightCamera flightCamera;
 
     public CarryingComponent CarryingComponent
     {
@@ -26,6 +30,16 @@ public class Network_Player : MonoBehaviour
     public FireworkHand FireworkHand
     {
         get { return GetComponentInChildren<FireworkHand>(); }
+    }
+
+    public PlayerScript PlayerScript
+    {
+        get { return GetComponentInChildren<PlayerScript>(); }
+    }
+
+    public PersonController PersonController
+    {
+        get { return GetComponentInChildren<PersonController>(); }
     }
 
     /// <summary>

@@ -23,6 +23,8 @@ public abstract class SceneTest
         SteamUserStats.Achievements.Clear();
         SteamUser.SignedInUser = Me;
         Raft_Network.InMenuScene = false;
+        ChatTextFieldController.IsChatWindowSelected = false;
+        Cheat.AllowCheats = false;
         GameModeValueManager.CurrentGameModeValue = new GameModeValue();
     }
 

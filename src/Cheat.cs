@@ -1,0 +1,12 @@
+public static class Cheat
+{
+    /// <summary>
+    /// The game's cheat setting.
+    /// </summary>
+    public static bool AllowCheats;
+
+    public static bool AllowCheatsForLocalPlayer()
+    {
+        return AllowCheats;
+    }
+}
