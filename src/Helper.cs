@@ -57,4 +57,13 @@ public static class Helper
         Transform camera = Camera.main.transform;
         return Physics.Raycast(new Ray(camera.position, camera.forward), out hit, distance, ~0);
     }
+
+    /// <summary>
+    /// A curve from start to end through the point height above their middle.
+    /// </summary>
+    public static Vector3 GetBezierCurveValue(Vector3 start, Vector3 end, float height, float t)
+    {
+        Vector3 control = (start + end) / 2f + Vector3.up * height * 2f;
+        return (1f - t) * (1f - t) * start + 2f * (1f - t) * t * control + t * t * end;
+    }
 }
