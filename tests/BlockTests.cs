@@ -31,20 +31,6 @@ public class BlockTests : SceneTest
         return (T)BlockCreator.PlaceBlock(prefab, new Vector3(0f, 0f, 2f), Quaternion.identity);
     }
 
-    private static T Child<T>(Component parent) where T : Component
-    {
-        T child = new GameObject().AddComponent<T>();
-        child.transform.SetParent(parent.transform, false);
-        return child;
-    }
-
-    private static void Press(KeyCode key)
-    {
-        EngineHost.Press(key);
-        EngineHost.Frame(0.1f);
-        EngineHost.Release(key);
-    }
-
     [Fact]
     public void TicTacToeTakesTurnsAndRestoresItsBoard()
     {

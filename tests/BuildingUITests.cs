@@ -13,13 +13,6 @@ public class BuildingUITests : SceneTest
         return new GameObject("Sub", typeof(RectTransform)).AddComponent<BuildingUI_CostBox_Sub>();
     }
 
-    private static Text Child(Transform parent)
-    {
-        Text text = new GameObject().AddComponent<Text>();
-        text.transform.SetParent(parent);
-        return text;
-    }
-
     [Fact]
     public void CostBoxCountsEveryAcceptedItem()
     {
@@ -60,16 +53,13 @@ public class BuildingUITests : SceneTest
         Item_Base rope = Item(3, "Rope");
         rope.settings_recipe = new ItemInstance_Recipe { CanCraft = true, AmountToCraft = 2, NewCost = new[] { new CostMultiple { items = new[] { plank, scrap }, amount = 2 } } };
         BuildingUI_CostBox_CraftingCost box = Make<BuildingUI_CostBox_CraftingCost>();
-        BuildingUI_Costbox_Sub_Crafting sub = new GameObject().AddComponent<BuildingUI_Costbox_Sub_Crafting>();
-        sub.transform.SetParent(box.transform);
+        BuildingUI_Costbox_Sub_Crafting sub = Child<BuildingUI_Costbox_Sub_Crafting>(box);
         sub.item = rope;
-        Button button = new GameObject().AddComponent<Button>();
-        button.transform.SetParent(sub.transform);
+        Button button = Child<Button>(sub);
         sub.Set("quickCraftButton", button);
-        BuildingUI_CostBox_Sub plain = new GameObject().AddComponent<BuildingUI_CostBox_Sub>();
-        plain.transform.SetParent(box.transform);
+        BuildingUI_CostBox_Sub plain = Child<BuildingUI_CostBox_Sub>(box);
         plain.item = scrap;
-        EventTrigger trigger = Child(plain.transform).gameObject.AddComponent<EventTrigger>();
+        EventTrigger trigger = Child<EventTrigger>(plain);
         EngineHost.Frame(0.1f);
 
         EngineHost.Pointer(sub.gameObject, EventTriggerType.PointerEnter);

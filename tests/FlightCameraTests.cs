@@ -6,13 +6,6 @@ public class FlightCameraTests : SceneTest
 {
     private Network_Player player;
 
-    private static T Child<T>(Component parent) where T : Component
-    {
-        T child = new GameObject().AddComponent<T>();
-        child.transform.SetParent(parent.transform, false);
-        return child;
-    }
-
     private FlightCamera Scene()
     {
         player = Network(Me).GetLocalPlayer();

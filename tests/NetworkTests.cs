@@ -22,12 +22,6 @@ public class NetworkTests : SceneTest
         return container;
     }
 
-    private static void Interact()
-    {
-        EngineHost.Press(KeyCode.E);
-        EngineHost.Frame(0.1f);
-    }
-
     [Fact]
     public void HostHandsOutItemsAndTellsTheOthers()
     {
@@ -35,7 +29,7 @@ public class NetworkTests : SceneTest
         Network_Player me = network.GetLocalPlayer(), other = Player(Other);
         Container container = Scene(network, 2);
         Assert.Equal("Pick up [E]", prompt.text);
-        Interact();
+        Press(KeyCode.E);
         CarryNetworked first = container.spawnedItems.Single();
         Assert.True(me.CarryingComponent.IsCarrying);
         Assert.Equal(new Vector3(0f, 0f, 1f), first.transform.position);
@@ -50,9 +44,9 @@ public class NetworkTests : SceneTest
         Assert.Equal("", prompt.text);
 
         me.CarryingComponent.StopCarry();
-        Interact();
+        Press(KeyCode.E);
         me.CarryingComponent.StopCarry();
-        Interact();
+        Press(KeyCode.E);
         Assert.True(first == null);
         Assert.Equal(2, container.spawnedItems.Count);
         Message_Container_ObjectIndex destroyed = (Message_Container_ObjectIndex)Sent(Other).Single(m => m.Type == Messages.Container_DestroyObject);
@@ -73,7 +67,7 @@ public class NetworkTests : SceneTest
     {
         Raft_Network network = Network(Other);
         Container container = Scene(network);
-        Interact();
+        Press(KeyCode.E);
         Assert.Empty(container.spawnedItems);
         Message_Container_ObjectIndex request = (Message_Container_ObjectIndex)Sent(Other).Single(m => m.Type != Messages.Ping);
         Assert.Equal((Messages.Container_SpawnObject, Me), (request.Type, request.SteamID));

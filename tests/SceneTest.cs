@@ -51,6 +51,22 @@ public abstract class SceneTest
         return component;
     }
 
+    /// <summary>A new object with T, under the parent.</summary>
+    protected static T Child<T>(Component parent) where T : Component
+    {
+        T child = new GameObject().AddComponent<T>();
+        child.transform.SetParent(parent.transform, false);
+        return child;
+    }
+
+    /// <summary>The key is down for one frame, then let go.</summary>
+    protected static void Press(KeyCode key)
+    {
+        EngineHost.Press(key);
+        EngineHost.Frame(0.1f);
+        EngineHost.Release(key);
+    }
+
     protected static Transform At(float x, float y, float z)
     {
         Transform transform = new GameObject().transform;

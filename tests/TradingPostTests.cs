@@ -18,16 +18,9 @@ public class TradingPostTests : SceneTest
     private Button purchase;
     private Slider slider;
 
-    private static T With<T>(Component parent) where T : Component
-    {
-        T child = new GameObject().AddComponent<T>();
-        child.transform.SetParent(parent.transform, false);
-        return child;
-    }
-
     private static UI_Cost Cost(UI_Cost cost)
     {
-        return cost.Set("itemImage", With<Image>(cost)).Set("amountText", With<Text>(cost));
+        return cost.Set("itemImage", Child<Image>(cost)).Set("amountText", Child<Text>(cost));
     }
 
     private void Scene(CSteamID host)
@@ -38,13 +31,13 @@ public class TradingPostTests : SceneTest
         Make<Camera>();
         Make<CanvasHelper>();
         TabGroup tabs = Make<TabGroup>();
-        buyTab = With<TabButton>(tabs);
-        sellTab = With<TabButton>(tabs);
+        buyTab = Child<TabButton>(tabs);
+        sellTab = Child<TabButton>(tabs);
         sellTab.tabIndex = 1;
         buy = new[] { At(0, 0, 0), At(0, 0, 0), At(0, 0, 0) };
         sell = At(0, 0, 0);
         UI_Cost_Interactable entry = (UI_Cost_Interactable)Cost(Make<UI_Cost_Interactable>());
-        entry.backgroundButton = With<Button>(entry);
+        entry.backgroundButton = Child<Button>(entry);
         TierUnlock tier2 = new TierUnlock { text = Make<Text>(), lockImage = Make<Image>(), limit = 10 }, tier3 = new TierUnlock { text = Make<Text>(), lockImage = Make<Image>(), limit = 30 };
         ui = Make<TradingPostUI>("leftPanelPrefab", entry, "buyContentParent", buy, "sellContentParent", sell, "rightPanel", new GameObject(), "rightPanelInfoCostUI", Cost(Make<UI_Cost>()),
             "buyAndSellTabgroup", tabs, "reputationSlider", slider = Make<Slider>(), "reputationSliderText", Make<Text>(), "reputationSliderTitle", tierTitle = Make<Text>(), "tier2", tier2, "tier3", tier3,
