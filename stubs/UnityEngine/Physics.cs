@@ -34,7 +34,7 @@ namespace UnityEngine
         {
             hitInfo = default(RaycastHit);
             float nearest = maxDistance;
-            foreach (Collider collider in GameObject.all.Where(go => go.activeInHierarchy && (layerMask & 1 << go.layer) != 0).SelectMany(go => go.components).OfType<Collider>())
+            foreach (Collider collider in Object.FindObjectsOfType<Collider>().Where(c => (layerMask & 1 << c.gameObject.layer) != 0))
             {
                 if (collider.enabled && HitBox(collider, ray, out float distance) && distance <= nearest)
                 {
