@@ -28,6 +28,7 @@ public class Block_TicTacToe : Block
         base.OnFinishedPlacement();
         // Registered only after placement and removed on destroy only if placed, so the two calls
         // stay paired.
+        ticTacToe.ObjectIndex = SaveAndLoad.GetUniqueObjectIndex();
         NetworkIDManager.AddNetworkID(ticTacToe, typeof(TicTacToe));
         buttons = GetComponentsInChildren<InteractableButton_Networked_TicTacToe>();
     }

@@ -16,7 +16,8 @@ public enum Messages
     WeatherManager_SetWeather,
     BlockCreator_RemoveBlock,
     FireworkHand_Launch,
-    Sign_Create
+    Sign_Create,
+    TicTacToe_Interact
 }
 
 public enum Target

@@ -32,8 +32,9 @@ public class BlockTests : SceneTest
     }
 
     [Fact]
-    public void TicTacToeTakesTurnsAndRestoresItsBoard()
+    public void TicTacToeTakesTurnsOnEveryPeerAndRestoresItsBoard()
     {
+        Scene(Me);
         Mesh x = new Mesh(), o = new Mesh();
         Block_TicTacToe prefab = Make<Block_TicTacToe>("mesh_X", x, "mesh_O", o, "soundTakePiece", "take", "soundDropPiece", "drop");
         prefab.Set("ticTacToe", prefab.gameObject.AddComponent<TicTacToe>());
@@ -43,23 +44,28 @@ public class BlockTests : SceneTest
             button.renderer = button.gameObject.AddComponent<MeshRenderer>();
             button.renderer.enabled = false;
             button.filter = button.gameObject.AddComponent<MeshFilter>();
+            button.gameObject.AddComponent<Collider>();
+            button.transform.localPosition = new Vector3(i % 3 - 1, i / 3 - 1, 0f);
         }
-        Block_TicTacToe board = BlockCreator.PlaceBlock(prefab, Vector3.zero, Quaternion.identity) as Block_TicTacToe;
+        prefab.transform.position = new Vector3(0f, 0f, -50f);
+        Block_TicTacToe fresh = BlockCreator.PlaceBlock(prefab, Vector3.zero, Quaternion.identity) as Block_TicTacToe;
+        Block_TicTacToe board = BlockCreator.PlaceBlock(prefab, new Vector3(0f, 0f, 2f), Quaternion.identity) as Block_TicTacToe;
         InteractableButton_Networked_TicTacToe[] squares = board.GetComponentsInChildren<InteractableButton_Networked_TicTacToe>();
-        Assert.True(board.InteractWithButton(0) && board.InteractWithButton(1));
-        Assert.Equal((x, o), (squares[0].filter.sharedMesh, squares[1].filter.sharedMesh));
-        for (int i = 2; i < 6; i++)
+        for (int i = 0; i < 7; i++)
         {
-            board.InteractWithButton(i);
+            Camera.main.transform.LookAt(squares[i].transform.position);
+            Press(KeyCode.E);
         }
-        Assert.False(board.InteractWithButton(6));
+        Assert.Equal((x, o, false), (squares[0].filter.sharedMesh, squares[1].filter.sharedMesh, squares[6].renderer.enabled));
         Assert.False(board.InteractWithButton(9) || board.InteractWithButton(-1));
-        Assert.True(board.InteractWithButton(5));
+        Raft_Network network = ComponentManager<Raft_Network>.Value;
+        SendAs(Other, network, new Message_TicTacToe(Messages.TicTacToe_Interact, network.NetworkIDManager, board.GetComponent<TicTacToe>().ObjectIndex, 5));
+        EngineHost.Frame(0.1f);
         Assert.False(squares[5].renderer.enabled);
+        Assert.Equal(new[] { 0, 1, 2, 3, 4, 5, 5 }, Sent(Other).Cast<Message_TicTacToe>().Select(m => m.buttonIndex));
         Assert.Equal(new[] { "drop", "drop", "drop", "drop", "drop", "drop", "take" }, RuntimeManager.OneShots.Select(s => s.path));
 
         RGD_Block_TicTacToe save = (RGD_Block_TicTacToe)board.Serialize_Save();
-        Block_TicTacToe fresh = BlockCreator.PlaceBlock(prefab, Vector3.zero, Quaternion.identity) as Block_TicTacToe;
         fresh.RestoreRGD(new RGD_Block_TicTacToe(RGDType.Block_TicTacToe, fresh) { enabled = new bool[3], meshType = new bool[3] });
         Assert.Equal(0, fresh.GetComponentsInChildren<MeshRenderer>().Count(r => r.enabled));
         fresh.RestoreRGD(save);

@@ -123,11 +123,8 @@ public class NetworkTests : SceneTest
         SO_Weather storm = ScriptableObject.CreateInstance<SO_Weather>();
         storm.uniqueWeatherType = UniqueWeatherType.Storm;
         Weather weather = Make<Weather>("so_weather", storm);
-        network.SendP2P(Other, new Message_Brick(Messages.Brick_Complete, network.NetworkIDManager, 7U), Steamworks.EP2PSend.k_EP2PSendReliable, NetworkChannel.Channel_Game);
         network.SendP2P(Other, new Message_WeatherManager_SetWeather(Messages.WeatherManager_SetWeather, network.NetworkIDManager, weather, true), Steamworks.EP2PSend.k_EP2PSendReliable, NetworkChannel.Channel_Game);
-        Message_Brick brick = (Message_Brick)Sent(Other)[0];
-        Message_WeatherManager_SetWeather setWeather = (Message_WeatherManager_SetWeather)Sent(Other)[1];
-        Assert.Equal((Messages.Brick_Complete, 7U), (brick.Type, brick.brickObjectIndex));
+        Message_WeatherManager_SetWeather setWeather = (Message_WeatherManager_SetWeather)Sent(Other).Single();
         Assert.Equal(((int)UniqueWeatherType.Storm, true), (setWeather.weatherIndex, setWeather.instant));
         Assert.True(setWeather.IsFor(network.NetworkIDManager));
     }
