@@ -133,6 +133,15 @@ public class Block_Firework : Block, IRaycastable, IBlockPlaced
         }
     }
     
+    public override bool Deserialize(Message_NetworkBehaviour msg, Steamworks.CSteamID remoteID)
+    {
+        if (msg.Type == Messages.FireworkBlock_LightFuse)
+        {
+            return LightFuse();
+        }
+        return base.Deserialize(msg, remoteID);
+    }
+
     public override RGD_Block GetBlockCreationData()
     {
         return new RGD_Block_Firework(RGDType.Block_Firework, this);

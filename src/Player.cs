@@ -20,7 +20,7 @@ public class Player : MonoBehaviour
         }
         if (target != rayedObject)
         {
-            if (rayedObject as Object != null)
+            if (rayedObject != null)
             {
                 rayedObject.OnRayExit();
             }

@@ -27,6 +27,10 @@ public class PlayerNetworkManager : MonoBehaviour_Network
                 brick.OnFinishedDrying();
                 return false;
             case Messages.Brick_Pickup:
+                if (brick == null)
+                {
+                    return false;
+                }
                 PickupWetBrick(brick);
                 return true;
         }

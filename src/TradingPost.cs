@@ -28,20 +28,24 @@ public class TradingPost : MonoBehaviour_ID_Network, IRaycastable
     }
 
     /// <summary>
-    /// The buyable with that reward, if in stock and the player holds its costs.
+    /// The buyable with that reward, if in stock; only the buyer's own peer pays and gets it, as its
+    /// screen checked the costs.
     /// </summary>
     public bool PurchaseItem(int itemIndex, Network_Player player)
     {
         SO_TradingPost_Buyable.Instance buyable = buyableItems.Find(b => b.reward.item.UniqueIndex == itemIndex);
-        if (buyable == null || buyable.stock <= 0 || buyable.cost.Any(c => player.Inventory.GetItemCount(c.item) < c.amount))
+        if (buyable == null || buyable.stock <= 0)
         {
             return false;
         }
-        foreach (Cost cost in buyable.cost)
+        if (player == ComponentManager<Network_Player>.Value)
         {
-            player.Inventory.RemoveItem(cost.item.UniqueName, cost.amount);
+            foreach (Cost cost in buyable.cost)
+            {
+                player.Inventory.RemoveItem(cost.item.UniqueName, cost.amount);
+            }
+            player.Inventory.AddItem(buyable.reward.item.UniqueName, buyable.reward.amount);
         }
-        player.Inventory.AddItem(buyable.reward.item.UniqueName, buyable.reward.amount);
         buyable.stock--;
         return true;
     }

@@ -108,26 +108,35 @@ public class BlockTests : SceneTest
         Assert.True(brick == null);
         Assert.Equal(2, me.Inventory.GetItemCount("Clay"));
         Assert.Equal(Messages.Brick_Pickup, Sent(Other).Last().Type);
+        SendAs(Other, ComponentManager<Raft_Network>.Value, new Message_Brick(Messages.Brick_Pickup, ComponentManager<Raft_Network>.Value.GetPlayerFromID(Other).PlayerNetworkManager, brick.ObjectIndex));
+        EngineHost.Frame(0.1f);
+        Assert.Single(Sent(Other), m => m.Type == Messages.Brick_Pickup);
     }
 
     [Fact]
     public void ClientBrickWaitsForTheHost()
     {
         Network_Player me = Scene(Other);
+        Raft_Network network = ComponentManager<Raft_Network>.Value;
         Brick_Wet brick = Place(BrickPrefab(new Mesh()));
         EngineHost.Frames(2f);
         Assert.False(brick.Complete);
-        SendAs(Other, ComponentManager<Raft_Network>.Value, new Message_Brick(Messages.Brick_Complete, ComponentManager<Raft_Network>.Value.GetPlayerFromID(Other).PlayerNetworkManager, brick.ObjectIndex));
+        SendAs(Other, network, new Message_Brick(Messages.Brick_Complete, network.GetPlayerFromID(Other).PlayerNetworkManager, brick.ObjectIndex));
         EngineHost.Frame(0.1f);
         Assert.True(brick.Complete);
         Press(KeyCode.E);
         Assert.True(brick != null);
         Assert.Equal(0, me.Inventory.GetItemCount("Clay"));
         Assert.Equal(Messages.Brick_Pickup, Sent(Other).Last().Type);
+        SendAs(Other, network, Sent(Other).Last());
+        EngineHost.Frames(0.2f);
+        Assert.Equal((2, ""), (me.Inventory.GetItemCount("Clay"), prompt.text));
     }
 
-    [Fact]
-    public void FireworkLightsOnceLaunchesAndGoes()
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void FireworkLightsOnceLaunchesAndGoes(bool clientPress)
     {
         Scene(Me);
         GameObject model = new GameObject();
@@ -143,7 +152,16 @@ public class BlockTests : SceneTest
         Assert.Same(red, firework.currentColorB);
         EngineHost.Frame(0.1f);
         Assert.Equal("Launch firework [E]", prompt.text);
-        Press(KeyCode.E);
+        Raft_Network network = ComponentManager<Raft_Network>.Value;
+        if (clientPress)
+        {
+            SendAs(Other, network, new Message_NetworkBehaviour_ID(Messages.FireworkBlock_LightFuse, network.NetworkIDManager, firework.ObjectIndex));
+            EngineHost.Frame(0.1f);
+        }
+        else
+        {
+            Press(KeyCode.E);
+        }
         Assert.True(firework.GetComponentInChildren<ParticleSystem>().isPlaying);
         Assert.Equal(new[] { "PlaySafe" }, emitter.Calls);
         Assert.Equal("", prompt.text);

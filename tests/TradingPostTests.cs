@@ -84,9 +84,10 @@ public class TradingPostTests : SceneTest
         Message_TradingPost bought = (Message_TradingPost)Sent(Other).Single();
         Assert.Equal("click", FMODUnity.RuntimeManager.OneShots.Last().path);
         Assert.Equal((Messages.TradingPost_Purchase, 3, Me), (bought.Type, bought.value, bought.SteamID));
-        inventory.AddItem("Coin", 5);
-        ui.Button_Buy();
-        Click(buy[0].GetChild(1));
+        SendAs(Other, ComponentManager<Raft_Network>.Value, new Message_TradingPost(Messages.TradingPost_Purchase, ComponentManager<Raft_Network>.Value.NetworkIDManager, 60U, Other.m_SteamID, 3));
+        EngineHost.Frame(0.1f);
+        Assert.Equal((1, 0, 2), (inventory.GetItemCount("Hook"), post.buyableItems[0].stock, Sent(Other).Count));
+        ui.RefreshUI();
         Assert.Equal(("Out of stock", false), (inStock.text, purchase.interactable));
 
         Click(sellTab);
@@ -110,13 +111,18 @@ public class TradingPostTests : SceneTest
     public void ClientAsksTheHostAndTakesItsTotal()
     {
         Scene(Other);
+        Raft_Network network = ComponentManager<Raft_Network>.Value;
+        SendAs(Other, network, new Message_TradingPost(Messages.TradingPost_Purchase, network.NetworkIDManager, 60U, Other.m_SteamID, 3));
+        EngineHost.Frame(0.1f);
         inventory.AddItem("Coin", 5);
         Click(buyTab);
         Click(buy[0].GetChild(0));
         ui.Button_Buy();
-        Assert.Equal(0, inventory.GetItemCount("Hook"));
-        Assert.Equal(Messages.TradingPost_Purchase, Sent(Other).Single(m => m.Type != Messages.Ping).Type);
-        SendAs(Other, ComponentManager<Raft_Network>.Value, new Message_TradingPost(Messages.TradingPost_Reputation, ComponentManager<Raft_Network>.Value.NetworkIDManager, 60U, Other.m_SteamID, 30));
+        Assert.Equal((0, 1), (inventory.GetItemCount("Hook"), post.buyableItems[0].stock));
+        SendAs(Other, network, Sent(Other).Single(m => m.Type == Messages.TradingPost_Purchase));
+        EngineHost.Frame(0.1f);
+        Assert.Equal((0, 1, 0), (inventory.GetItemCount("Coin"), inventory.GetItemCount("Hook"), post.buyableItems[0].stock));
+        SendAs(Other, network, new Message_TradingPost(Messages.TradingPost_Reputation, network.NetworkIDManager, 60U, Other.m_SteamID, 30));
         EngineHost.Frame(0.1f);
         Assert.Equal((30, TradingPost.Tier.Tier3), (ui.CurrentReputation, ui.CurrentTier));
         Assert.Equal(new[] { "ach_tier2Trader" }, SteamUserStats.Achievements);
