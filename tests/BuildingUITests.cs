@@ -57,6 +57,7 @@ public class BuildingUITests : SceneTest
         sub.item = rope;
         Button button = Child<Button>(sub);
         sub.Set("quickCraftButton", button);
+        button.onClick.AddListener(sub.OnQuickCraft);
         BuildingUI_CostBox_Sub plain = Child<BuildingUI_CostBox_Sub>(box);
         plain.item = scrap;
         EventTrigger trigger = Child<EventTrigger>(plain);
@@ -69,7 +70,7 @@ public class BuildingUITests : SceneTest
         inventory.AddItem("Scrap", 2);
         EngineHost.Frame(0.1f);
         Assert.True(button.interactable);
-        sub.OnQuickCraft();
+        EngineHost.Pointer(button.gameObject, EventTriggerType.PointerClick);
         Assert.Equal((0, 1, 2), (inventory.GetItemCount("Plank"), inventory.GetItemCount("Scrap"), inventory.GetItemCount("Rope")));
         EngineHost.Pointer(sub.gameObject, EventTriggerType.PointerExit);
         Assert.Equal(("", false), (description.text, button.gameObject.activeSelf));

@@ -15,7 +15,7 @@ public class TradingPostTests : SceneTest
     private Transform sell;
     private TabButton buyTab, sellTab;
     private Text inStock, tierTitle;
-    private Button purchase;
+    private Button purchase, sellButton, close;
     private Slider slider;
 
     private static UI_Cost Cost(UI_Cost cost)
@@ -42,7 +42,10 @@ public class TradingPostTests : SceneTest
         ui = Make<TradingPostUI>("leftPanelPrefab", entry, "buyContentParent", buy, "sellContentParent", sell, "rightPanel", new GameObject(), "rightPanelInfoCostUI", Cost(Make<UI_Cost>()),
             "buyAndSellTabgroup", tabs, "reputationSlider", slider = Make<Slider>(), "reputationSliderText", Make<Text>(), "reputationSliderTitle", tierTitle = Make<Text>(), "tier2", tier2, "tier3", tier3,
             "buySection", new GameObject(), "text_inStock", inStock = Make<Text>(), "rightPanelRequiredCostsUI", new[] { Cost(Make<UI_Cost>()) }, "button_purchase", purchase = Make<Button>(),
-            "sellSection", new GameObject(), "reputationUICost", Cost(Make<UI_Cost>()), "sellRewardUICost", Cost(Make<UI_Cost>()), "button_sell", Make<Button>(), "uiClickedSound", "click");
+            "sellSection", new GameObject(), "reputationUICost", Cost(Make<UI_Cost>()), "sellRewardUICost", Cost(Make<UI_Cost>()), "button_sell", sellButton = Make<Button>(), "uiClickedSound", "click");
+        purchase.onClick.AddListener(ui.Button_Buy);
+        sellButton.onClick.AddListener(ui.Button_Sell);
+        (close = Make<Button>()).onClick.AddListener(ui.Button_Close);
         SO_TradingPost_Sellable sellable = ScriptableObject.CreateInstance<SO_TradingPost_Sellable>();
         sellable.sellableItem = plank;
         sellable.reward = new Cost(coin, 3);
@@ -76,10 +79,11 @@ public class TradingPostTests : SceneTest
         Click(buyTab);
         Click(buy[0].GetChild(0));
         Assert.Equal(("In stock: 2", false), (inStock.text, purchase.interactable));
+        Click(purchase);
         inventory.AddItem("Coin", 5);
         ui.RefreshUI();
         Assert.True(purchase.interactable);
-        ui.Button_Buy();
+        Click(purchase);
         Assert.Equal((0, 1, 1), (inventory.GetItemCount("Coin"), inventory.GetItemCount("Hook"), post.buyableItems[0].stock));
         Message_TradingPost bought = (Message_TradingPost)Sent(Other).Single();
         Assert.Equal("click", FMODUnity.RuntimeManager.OneShots.Last().path);
@@ -92,8 +96,8 @@ public class TradingPostTests : SceneTest
 
         Click(sellTab);
         Click(sell.GetChild(0));
-        ui.Button_Sell();
-        ui.Button_Sell();
+        Click(sellButton);
+        Click(sellButton);
         Assert.Equal((0, 6, 16), (inventory.GetItemCount("Plank"), inventory.GetItemCount("Coin"), ui.CurrentReputation));
         Assert.Equal(new[] { "ach_tier2Trader" }, SteamUserStats.Achievements);
         Assert.Contains("tierUp", FMODUnity.RuntimeManager.OneShots.Select(s => s.path));
@@ -103,7 +107,7 @@ public class TradingPostTests : SceneTest
         SendAs(Other, ComponentManager<Raft_Network>.Value, new Message_TradingPost(Messages.TradingPost_Reputation, ComponentManager<Raft_Network>.Value.NetworkIDManager, 60U, Other.m_SteamID, 5));
         EngineHost.Frame(0.1f);
         Assert.Equal((21, 21), (ui.CurrentReputation, ((Message_TradingPost)Sent(Other).Last()).value));
-        ui.Button_Close();
+        Click(close);
         Assert.Equal(MenuType.None, CanvasHelper.ActiveMenu);
     }
 
@@ -117,7 +121,7 @@ public class TradingPostTests : SceneTest
         inventory.AddItem("Coin", 5);
         Click(buyTab);
         Click(buy[0].GetChild(0));
-        ui.Button_Buy();
+        Click(purchase);
         Assert.Equal((0, 1), (inventory.GetItemCount("Hook"), post.buyableItems[0].stock));
         SendAs(Other, network, Sent(Other).Single(m => m.Type == Messages.TradingPost_Purchase));
         EngineHost.Frame(0.1f);

@@ -1,9 +1,21 @@
-// Stand-in for UnityEngine.Events (part of the Unity engine): an event with runtime listeners.
+// Stand-in for UnityEngine.Events (part of the Unity engine): events with runtime listeners.
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine.Events
 {
+    public delegate void UnityAction();
+
+    [Serializable]
+    public class UnityEvent
+    {
+        private readonly List<UnityAction> listeners = new List<UnityAction>();
+
+        public void AddListener(UnityAction call) { listeners.Add(call); }
+
+        public void Invoke() { foreach (UnityAction listener in listeners.ToArray()) { listener(); } }
+    }
+
     public delegate void UnityAction<T0>(T0 arg0);
 
     [Serializable]

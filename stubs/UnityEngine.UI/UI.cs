@@ -1,5 +1,8 @@
 // Stand-in for UnityEngine.UI (Unity's UI package, which needs the engine): the components' values,
-// with nothing drawn.
+// with nothing drawn; a button runs its onClick when EngineHost.Pointer clicks it.
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+
 namespace UnityEngine.UI
 {
     public class Graphic : Behaviour
@@ -24,8 +27,19 @@ namespace UnityEngine.UI
         public float value;
     }
 
-    public class Button : Behaviour
+    public class Button : Behaviour, IPointerClickHandler
     {
         public bool interactable = true;
+
+        public UnityEvent onClick = new UnityEvent();
+
+        /// <summary>Only while interactable and on an active object, as the engine clicks it.</summary>
+        public void OnPointerClick(PointerEventData eventData)
+        {
+            if (interactable && gameObject.activeInHierarchy)
+            {
+                onClick.Invoke();
+            }
+        }
     }
 }

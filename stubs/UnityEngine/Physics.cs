@@ -77,7 +77,7 @@ namespace UnityEngine
         /// <summary>The first enabled camera on an active object.</summary>
         public static Camera main
         {
-            get { return Object.FindObjectOfType<Camera>(); }
+            get { return Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled); }
         }
     }
 }
