@@ -9,10 +9,15 @@ public class PlayerNetworkManager : MonoBehaviour_Network
     public static List<Brick_Wet> allBricks = new List<Brick_Wet>();
 
     /// <summary>
-    /// The brick's pickup goes into this player's inventory and the brick goes.
+    /// The brick's pickup goes into this player's inventory and the brick goes. It leaves the list at
+    /// once, so a second pickup in the same frame, before the brick is destroyed, gives nothing.
     /// </summary>
     public void PickupWetBrick(Brick_Wet brick)
     {
+        if (!allBricks.Remove(brick))
+        {
+            return;
+        }
         GetComponentInParent<Network_Player>().Inventory.AddItem(brick.pickup.item.UniqueName, brick.pickup.amount);
         Destroy(brick.gameObject);
     }

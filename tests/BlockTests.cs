@@ -129,6 +129,7 @@ public class BlockTests : SceneTest
         Assert.Equal(0, me.Inventory.GetItemCount("Clay"));
         Assert.Equal(Messages.Brick_Pickup, Sent(Other).Last().Type);
         SendAs(Other, network, Sent(Other).Last());
+        SendAs(Other, network, Sent(Other).Last());
         EngineHost.Frames(0.2f);
         Assert.Equal((2, ""), (me.Inventory.GetItemCount("Clay"), prompt.text));
     }
