@@ -91,6 +91,7 @@ public class TradingPost : MonoBehaviour_ID_Network, IRaycastable
         {
             case Messages.TradingPost_Purchase:
                 bool purchased = PurchaseItem(message.value, network.GetPlayerFromID(message.SteamID));
+                ui.RefreshUI();
                 return Raft_Network.IsHost && purchased;
             case Messages.TradingPost_Reputation:
                 if (Raft_Network.IsHost)

@@ -125,7 +125,7 @@ public class TradingPostTests : SceneTest
         Assert.Equal((0, 1), (inventory.GetItemCount("Hook"), post.buyableItems[0].stock));
         SendAs(Other, network, Sent(Other).Single(m => m.Type == Messages.TradingPost_Purchase));
         EngineHost.Frame(0.1f);
-        Assert.Equal((0, 1, 0), (inventory.GetItemCount("Coin"), inventory.GetItemCount("Hook"), post.buyableItems[0].stock));
+        Assert.Equal((0, 1, 0, false), (inventory.GetItemCount("Coin"), inventory.GetItemCount("Hook"), post.buyableItems[0].stock, purchase.interactable));
         SendAs(Other, network, new Message_TradingPost(Messages.TradingPost_Reputation, network.NetworkIDManager, 60U, Other.m_SteamID, 30));
         EngineHost.Frame(0.1f);
         Assert.Equal((30, TradingPost.Tier.Tier3), (ui.CurrentReputation, ui.CurrentTier));
