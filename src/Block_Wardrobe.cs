@@ -24,7 +24,7 @@ public class Block_Wardrobe : Block, IRaycastable
         // message is sent.
         if (hasBeenPlaced && !GameManager.IsLeavingGame)
         {
-            if (CanvasHelper.ActiveMenu == MenuType.Wardrobe && canvas != null)
+            if (CanvasHelper.ActiveMenu == MenuType.Wardrobe && WardrobeMenu.wardrobeOpened == this && canvas != null)
             {
                 Close();
             }

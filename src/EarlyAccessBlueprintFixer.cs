@@ -15,6 +15,11 @@ public class EarlyAccessBlueprintFixer : MonoBehaviour
 		}
 	}
 
+	private void OnDestroy()
+	{
+		SaveAndLoad.LoadComplete -= OnLoadComplete;
+	}
+
 	private void OnLoadComplete()
 	{
 		Inventory_ResearchTable researchTable = ComponentManager<Inventory_ResearchTable>.Value;

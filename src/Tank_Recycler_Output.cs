@@ -24,9 +24,8 @@ public class Tank_Recycler_Output : Tank
 
         foreach (Renderer renderer in trashCubeRenderers)
         {
-            // Renderer number cycle stays visible while the amount divided by cycle, floored,
-            // reaches the per-unit count.
-            if (Mathf.FloorToInt(CurrentTankAmount / cycle) >= CubesPerTankAmount)
+            // Renderer number cycle stays visible once the fill reaches its share of the row.
+            if (CurrentTankAmount * trashCubeRenderers.Length >= cycle * maxCapacity)
             {
                 renderer.enabled = true;
 

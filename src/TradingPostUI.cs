@@ -103,8 +103,7 @@ public class TradingPostUI : MonoBehaviour
     {
         if (currentTradingPost != null && selectedSellableItem != null)
         {
-            // Counted before the sale, so the count == 0 check further down sees the pre-sale
-            // amount and only clears the selection when it was already zero.
+            // Counted before the sale; selling the last one clears the selection below.
             int count = localPlayer.Inventory.GetItemCount(selectedSellableItem.sellableItem);
             if (count > 0)
             {
@@ -115,10 +114,9 @@ public class TradingPostUI : MonoBehaviour
                 Message_TradingPost msg = new Message_TradingPost(Messages.TradingPost_Reputation, network.NetworkIDManager, currentTradingPost.ObjectIndex, localPlayer.steamID.m_SteamID, 0);
                 if (Raft_Network.IsHost)
                 {
-                    // Tier-up is predicted from the reputation before the add; tier 3 fires 5
-                    // points early, e.g. with a limit of 100 a total of 95 is enough.
+                    // Tier-up is predicted from the reputation before the add.
                     bool tierUp = currentTier == TradingPost.Tier.Tier1 && currentReputation + selectedSellableItem.reputationReward >= tier2.limit;
-                    bool tierUp2 = currentTier == TradingPost.Tier.Tier2 && currentReputation + selectedSellableItem.reputationReward >= tier3.limit - 5;
+                    bool tierUp2 = currentTier == TradingPost.Tier.Tier2 && currentReputation + selectedSellableItem.reputationReward >= tier3.limit;
 
                     CurrentReputation += selectedSellableItem.reputationReward;
 
@@ -133,16 +131,16 @@ public class TradingPostUI : MonoBehaviour
                 else
                 {
                     bool tierUp = currentTier == TradingPost.Tier.Tier1 && currentReputation + selectedSellableItem.reputationReward >= tier2.limit;
-                    bool tierUp2 = currentTier == TradingPost.Tier.Tier2 && currentReputation + selectedSellableItem.reputationReward >= tier3.limit - 5;
+                    bool tierUp2 = currentTier == TradingPost.Tier.Tier2 && currentReputation + selectedSellableItem.reputationReward >= tier3.limit;
                     // A client sends only the gain; the host adds it and answers with the total.
                     msg.value = selectedSellableItem.reputationReward;
                     network.SendP2P(network.HostID, msg, Steamworks.EP2PSend.k_EP2PSendReliable, NetworkChannel.Channel_Game);
 
                     if (tierUp || tierUp2)
-                        ReputationTierUp(currentTier);
+                        ReputationTierUp(currentTier + 1);
                 }
 
-                if (count == 0)
+                if (count == 1)
                     selectedSellableItem = null;
 
                 // Reopening rebuilds both lists so the item counts shown match the inventory after

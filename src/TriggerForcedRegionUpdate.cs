@@ -15,6 +15,11 @@ public class TriggerForcedRegionUpdate : MonoBehaviour
         enterAction.OnTriggerAction += ForceUpdate;
         exitAction.OnTriggerAction += ForceUpdate;
     }
+    private void OnDestroy()
+    {
+        enterAction.OnTriggerAction -= ForceUpdate;
+        exitAction.OnTriggerAction -= ForceUpdate;
+    }
     private void ForceUpdate(Collider collider)
     {
         RegionManager.ForceUpdate();

@@ -13,6 +13,11 @@ public class VelocityCalculator : MonoBehaviour
         get { return Mathf.Clamp01(velocityMagnitude / maxMagnitude); }
     }
 
+    private void Start()
+    {
+        previousPosition = transform.position;
+    }
+
     private void Update()
     {
         Vector3 velocity = Vector3.zero;

@@ -22,13 +22,14 @@ public class BuildingUITests : SceneTest
         inventory.AddItem("Scrap", 1);
         inventory.secondInventory.AddItem("Scrap", 4);
         CanvasGroup group = new GameObject().AddComponent<CanvasGroup>();
-        Text label = Make<Text>(), displayName = Make<Text>();
+        Text label = Make<Text>(), displayName = Child<Text>(group);
         Transform subParent = At(0, 0, 0);
         BuildingUI_CostBox_Disabled box = Make<BuildingUI_CostBox_Disabled>("subPrefab", SubPrefab(), "subParent", subParent, "label", label, "displayName", displayName, "items", new List<Item_Base> { plank, scrap }, "requiredAmount", 5, "canvasGroup", group);
         box.SetAmountInInventory(inventory, false);
         Assert.Equal(("3/5", false, 0.5f, false), (label.text, box.MeetsRequirements(), group.alpha, displayName.gameObject.activeSelf));
         box.SetAmountInInventory(inventory, true);
         Assert.Equal(("7/5", true, 1f), (label.text, box.MeetsRequirements(), group.alpha));
+        group.gameObject.SetActive(false);
         box.SetRequiredItem(new[] { plank });
         BuildingUI_CostBox_Sub[] subs = subParent.GetComponentsInChildren<BuildingUI_CostBox_Sub>();
         Assert.Equal((2, 1), (subParent.childCount, subs.Length));

@@ -66,10 +66,10 @@ public class TankTests : SceneTest
         Renderer[] cubes = Enumerable.Range(0, 8).Select(i => new GameObject().AddComponent<Renderer>()).ToArray();
         Animator animator = Make<Animator>();
         Tank_Recycler_Output recycler = Make<Tank_Recycler_Output>("maxCapacity", 4f, "trashCubeRenderers", cubes, "recyclerAnimator", animator);
-        recycler.ModifyTank(1f, false);
+        recycler.ModifyTank(0f, false);
         Assert.Empty(animator.parameters);
-        recycler.ModifyTank(9f, false);
-        Assert.Equal(new[] { true, true, false, false }, cubes.Take(4).Select(c => c.enabled));
+        recycler.ModifyTank(2f, false);
+        Assert.Equal(new[] { true, true, true, true, false }, cubes.Take(5).Select(c => c.enabled));
         Assert.True((bool)animator.parameters["FlapOpen"]);
     }
 }
