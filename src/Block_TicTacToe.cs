@@ -109,7 +109,7 @@ public class Block_TicTacToe : Block
         for (int i = 0; i < buttons.Length; i++)
         {
             // Hidden pieces are ignored even if their mesh matches.
-            if (buttons[i].renderer.enabled && !(buttons[i].filter.sharedMesh != meshToCompare))
+            if (buttons[i].renderer.enabled && buttons[i].filter.sharedMesh == meshToCompare)
             {
                 count++;
             }
@@ -150,7 +150,7 @@ public class Block_TicTacToe : Block
             rgd_Block_TicTacToe.enabled[i] = buttons[i].renderer.enabled;
             if (rgd_Block_TicTacToe.enabled[i])
             {
-                rgd_Block_TicTacToe.meshType[i] = buttons[i].filter.sharedMesh == (Mesh)this.mesh_X;
+                rgd_Block_TicTacToe.meshType[i] = buttons[i].filter.sharedMesh == mesh_X;
             }
         }
         return rgd_Block_TicTacToe;

@@ -71,7 +71,7 @@ public class Block_Wardrobe : Block, IRaycastable
             canvas.displayTextManager.HideDisplayTexts();
             canvas.OpenMenuCloseOther(MenuType.Wardrobe);
             WardrobeMenu.wardrobeOpened = this;
-            placeableWardrobe.network.SendP2P(placeableWardrobe.network.HostID, new Message_NetworkBehaviour_ID_SteamID(Messages.Wardrobe_Open, (MonoBehaviour_Network)(object)placeableWardrobe.network.NetworkIDManager, placeableWardrobe.ObjectIndex, placeableWardrobe.network.GetLocalPlayer().steamID), Steamworks.EP2PSend.k_EP2PSendReliable, NetworkChannel.Channel_Game);
+            placeableWardrobe.network.SendP2P(placeableWardrobe.network.HostID, new Message_NetworkBehaviour_ID_SteamID(Messages.Wardrobe_Open, placeableWardrobe.network.NetworkIDManager, placeableWardrobe.ObjectIndex, placeableWardrobe.network.GetLocalPlayer().steamID), Steamworks.EP2PSend.k_EP2PSendReliable, NetworkChannel.Channel_Game);
             // Reset after opening so the release check in Update starts over.
             inputReleased = false;
         }
@@ -92,14 +92,14 @@ public class Block_Wardrobe : Block, IRaycastable
     public void Close()
     {
         canvas.CloseMenu(MenuType.Wardrobe);
-        placeableWardrobe.network.SendP2P(placeableWardrobe.network.HostID, new Message_NetworkBehaviour_ID_SteamID(Messages.Wardrobe_Close, (MonoBehaviour_Network)(object)placeableWardrobe.network.NetworkIDManager, placeableWardrobe.ObjectIndex, placeableWardrobe.network.GetLocalPlayer().steamID), Steamworks.EP2PSend.k_EP2PSendReliable, NetworkChannel.Channel_Game);
+        placeableWardrobe.network.SendP2P(placeableWardrobe.network.HostID, new Message_NetworkBehaviour_ID_SteamID(Messages.Wardrobe_Close, placeableWardrobe.network.NetworkIDManager, placeableWardrobe.ObjectIndex, placeableWardrobe.network.GetLocalPlayer().steamID), Steamworks.EP2PSend.k_EP2PSendReliable, NetworkChannel.Channel_Game);
     }
 
     public override RGD Serialize_Save()
     {
         // Returns null, so nothing is saved, when the block is not valid to serialize or has no
         // buildable item.
-        if (IsValidSerialization() && !(buildableItem == null))
+        if (IsValidSerialization() && buildableItem != null)
         {
             return new RGD_Block(RGDType.Block, this);
         }

@@ -89,8 +89,8 @@ public class Boss_OlofPart2 : MonoBehaviour_ID_Network
 
         Vector3 startScale = Vector3.one * 0.5f;
         Vector3 startEuler = meat.eulerAngles;
-        meat.transform.SetParentSafe(transform);
-        meat.transform.localScale = startScale;
+        meat.SetParentSafe(transform);
+        meat.localScale = startScale;
         OnThrowMeat?.Invoke();
         float timer = 0;
         float normalizedTime = 0f;
@@ -100,16 +100,16 @@ public class Boss_OlofPart2 : MonoBehaviour_ID_Network
             // Flight time is totalThrowTime seconds; with zero the division gives infinity and the
             // clamp ends the flight on the first frame.
             normalizedTime = Mathf.Clamp01(timer / totalThrowTime);
-            meat.transform.position = Helper.GetBezierCurveValue(handParent.position, targetPoint.position, throwHeight, normalizedTime);
-            meat.transform.eulerAngles = Vector3.Lerp(startEuler, targetPoint.eulerAngles, normalizedTime);
-            meat.transform.localScale = Vector3.Lerp(startScale, Vector3.one, normalizedTime);
+            meat.position = Helper.GetBezierCurveValue(handParent.position, targetPoint.position, throwHeight, normalizedTime);
+            meat.eulerAngles = Vector3.Lerp(startEuler, targetPoint.eulerAngles, normalizedTime);
+            meat.localScale = Vector3.Lerp(startScale, Vector3.one, normalizedTime);
             yield return null;
         }
 
-        meat.transform.localScale = Vector3.one;
+        meat.localScale = Vector3.one;
         // Parented to the target at the end so it follows it from then on.
-        meat.transform.SetParentSafe(targetPoint);
-        meat.transform.localPosition = meat.transform.localEulerAngles = Vector3.zero;
+        meat.SetParentSafe(targetPoint);
+        meat.localPosition = meat.localEulerAngles = Vector3.zero;
         throwRoutine = null;
         yield return null;
     }

@@ -182,7 +182,7 @@ public class BuildingUI_CostBox : MonoBehaviour
             // entries are skipped.
             for (int i = 0; i < items.Count; i++)
             {
-                if (!(items[i] == null))
+                if (items[i] != null)
                 {
                     num += inventory.GetItemCount(items[i].UniqueName);
                     if (includeSecondaryInventory && inventory.secondInventory != null)
@@ -287,7 +287,7 @@ public class BuildingUI_CostBox : MonoBehaviour
     /// </summary>
     public void SetRadial(float normal)
     {
-        if (!(radialImage == null))
+        if (radialImage != null)
         {
             if (!radialImage.gameObject.activeSelf)
             {
@@ -299,7 +299,7 @@ public class BuildingUI_CostBox : MonoBehaviour
 
     public void SetRadial(bool visible)
     {
-        if (!(radialImage == null))
+        if (radialImage != null)
         {
             radialImage.gameObject.SetActive(visible);
         }

@@ -16,7 +16,7 @@ public class EstimatedTimeToReachPoint : MonoBehaviour
 
 	private void UpdateDistanceBetween(Vector3 toTarget)
 	{
-		Distance = Vector3.Distance(tracked.transform.position, toTarget);
+		Distance = Vector3.Distance(tracked.position, toTarget);
 	}
 
 	private void UpdateTimeBetween(float movementSpeed)

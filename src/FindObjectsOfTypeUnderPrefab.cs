@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 
 public class FindObjectsOfTypeUnderPrefab : MonoBehaviour
@@ -14,10 +13,9 @@ public class FindObjectsOfTypeUnderPrefab : MonoBehaviour
     /// </summary>
     public void PopulateObjectArray()
     {
-        var thing = prefabTransform.GetComponentsInChildren<Light>().ToList();
-        foreach (Light l in thing)
+        foreach (Light light in prefabTransform.GetComponentsInChildren<Light>())
         {
-            objectArray.Add(l.gameObject);
+            objectArray.Add(light.gameObject);
         }
     }
 }

@@ -82,9 +82,9 @@ public class FlightCamera : MonoBehaviour
 				float num = (flag ? (maxVelocity * 5f) : maxVelocity);
 				// Each axis is clamped on its own, so diagonal speed can reach sqrt(3) times the
 				// cap.
-				velocity.x = Mathf.Clamp(velocity.x, 0f - num, num);
-				velocity.y = Mathf.Clamp(velocity.y, 0f - num, num);
-				velocity.z = Mathf.Clamp(velocity.z, 0f - num, num);
+				velocity.x = Mathf.Clamp(velocity.x, -num, num);
+				velocity.y = Mathf.Clamp(velocity.y, -num, num);
+				velocity.z = Mathf.Clamp(velocity.z, -num, num);
 				// Forward and strafe follow the camera's own axes, but vertical movement is always
 				// along world up whatever the pitch.
 				base.transform.position += base.transform.forward * velocity.z * Time.deltaTime;

@@ -32,15 +32,9 @@ public class FollowLocalPlayerXZ : MonoBehaviour
                 // zone's unit box.
                 Vector3 vector = areaBounds.transform.InverseTransformPoint(localPlayer.transform.position);
                 // For example, a local x of 1.4 becomes 1 and -0.2 becomes 0.
-                float num = Mathf.Clamp01(vector.x);
-                vector.x = num;
-                float x = num;
-                num = Mathf.Clamp01(vector.y);
-                vector.y = num;
-                float y = num;
-                num = Mathf.Clamp01(vector.z);
-                vector.z = num;
-                vector = new Vector3(x, y, num);
+                vector.x = Mathf.Clamp01(vector.x);
+                vector.y = Mathf.Clamp01(vector.y);
+                vector.z = Mathf.Clamp01(vector.z);
                 vector = areaBounds.transform.TransformPoint(vector);
                 base.transform.position = vector;
             }

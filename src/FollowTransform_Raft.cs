@@ -12,7 +12,7 @@ public class FollowTransform_Raft : FollowTransform
 	{
         // The spawner parent is moved to the center pivot before this object moves, on every
         // position change.
-        this.spawnerParent.position = this.raftCenterPivot.transform.position;
+        this.spawnerParent.position = this.raftCenterPivot.position;
         base.SetPosition(position);
     }
 }

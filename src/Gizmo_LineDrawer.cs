@@ -18,6 +18,6 @@ public class Gizmo_LineDrawer : MonoBehaviour
 			return;
 		}
 		Gizmos.color = lineColor;
-		Gizmos.DrawLine(base.transform.position, target.transform.position);
+		Gizmos.DrawLine(base.transform.position, target.position);
 	}
 }

@@ -1,4 +1,3 @@
-using System;
 using FMODUnity;
 using UnityEngine;
 
@@ -19,14 +18,12 @@ public class Tank_Listener_Animation : MonoBehaviour
 
 	public void Start()
     {
-		// A new delegate over the same method and target still unsubscribes correctly in
-		// OnDestroy, since delegates compare by target and method.
-		this.tank.OnTankPlayerManualInteraction += new Action(this.TriggerAnim);
+		this.tank.OnTankPlayerManualInteraction += this.TriggerAnim;
 	}
 
     public void OnDestroy()
     {
-        this.tank.OnTankPlayerManualInteraction -= new Action(this.TriggerAnim);
+        this.tank.OnTankPlayerManualInteraction -= this.TriggerAnim;
     }
 
 	/// <summary>

@@ -208,7 +208,7 @@ public class TradingPostUI : MonoBehaviour
                 selectedSellableItem = sellableItem;
                 RefreshUI();
                 PlayClickSound();
-            }; ;
+            };
         }
 
         RefreshUI();
@@ -315,7 +315,7 @@ public class TradingPostUI : MonoBehaviour
         if (currentTier == TradingPost.Tier.Tier2 || currentTier == TradingPost.Tier.Tier3)
             limit = tier3.limit;
 
-        float sliderValue = Mathf.Clamp01(((float)CurrentReputation / (float)limit));
+        float sliderValue = Mathf.Clamp01((float)CurrentReputation / limit);
         reputationSlider.value = sliderValue;
         reputationSliderTitle.text = Helper.GetTerm("Game/Tier") + " " + ((int)currentTier + 1);
         reputationSliderText.text = CurrentReputation + "/" + limit;
