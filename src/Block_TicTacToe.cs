@@ -52,8 +52,8 @@ public class Block_TicTacToe : Block
         MeshRenderer buttonRenderer = buttons[index].renderer;
         // The renderer's enabled state is flipped at the end, so a hidden piece means this call is
         // placing one.
-        bool isCurrentlyDisplayed = !buttonRenderer.enabled; // We are currently inverting this, so we want to know if it is currently not displayed
-        if (isCurrentlyDisplayed)
+        bool isCurrentlyHidden = !buttonRenderer.enabled; // We are currently inverting this, so we want to know if it is currently not displayed
+        if (isCurrentlyHidden)
         {
             int numberOfCurrentXPlaced = GetPlacedMeshCount(mesh_X);
             int numberOfCurrentOPlaced = GetPlacedMeshCount(mesh_O);
@@ -65,7 +65,7 @@ public class Block_TicTacToe : Block
             Mesh meshToPlace = numberOfCurrentXPlaced > numberOfCurrentOPlaced ? mesh_O : mesh_X;
             buttons[index].filter.sharedMesh = meshToPlace;
         }
-        if (isCurrentlyDisplayed)
+        if (isCurrentlyHidden)
         {
             RuntimeManager.PlayOneShot(soundDropPiece, transform.position);
         }
@@ -74,7 +74,7 @@ public class Block_TicTacToe : Block
             RuntimeManager.PlayOneShot(soundTakePiece, transform.position);
         }
 
-        buttonRenderer.enabled = isCurrentlyDisplayed;
+        buttonRenderer.enabled = isCurrentlyHidden;
         return true;
     }
 

@@ -177,21 +177,21 @@ public class BuildingUI_CostBox : MonoBehaviour
     {
         if (!GameModeValueManager.GetCurrentGameModeValue().playerSpecificVariables.unlimitedResources)
         {
-            int num = 0;
+            int count = 0;
             // Counts of all accepted items are summed, e.g. 2 of one and 3 of another give 5; null
             // entries are skipped.
             for (int i = 0; i < items.Count; i++)
             {
                 if (items[i] != null)
                 {
-                    num += inventory.GetItemCount(items[i].UniqueName);
+                    count += inventory.GetItemCount(items[i].UniqueName);
                     if (includeSecondaryInventory && inventory.secondInventory != null)
                     {
-                        num += inventory.secondInventory.GetItemCount(items[i].UniqueName);
+                        count += inventory.secondInventory.GetItemCount(items[i].UniqueName);
                     }
                 }
             }
-            SetAmount(num);
+            SetAmount(count);
         }
         else
         {
@@ -320,10 +320,10 @@ public class BuildingUI_CostBox : MonoBehaviour
         }
         while (subs.Count < length)
         {
-            BuildingUI_CostBox_Sub item = Object.Instantiate(subPrefab, subParent);
+            BuildingUI_CostBox_Sub sub = Object.Instantiate(subPrefab, subParent);
             // New subs start at the parent's origin; layout is left to the parent.
-            item.GetComponent<RectTransform>().localPosition = Vector3.zero;
-            subs.Add(item);
+            sub.GetComponent<RectTransform>().localPosition = Vector3.zero;
+            subs.Add(sub);
         }
     }
 

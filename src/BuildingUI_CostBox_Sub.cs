@@ -18,24 +18,24 @@ public class BuildingUI_CostBox_Sub : MonoBehaviour
     /// </summary>
     protected virtual void Start()
     {
-        EventTrigger componentInChildren = GetComponentInChildren<EventTrigger>();
-        BuildingUI_CostBox componentInParent = GetComponentInParent<BuildingUI_CostBox>();
-        if (componentInChildren != null && componentInParent != null)
+        EventTrigger eventTrigger = GetComponentInChildren<EventTrigger>();
+        BuildingUI_CostBox costBox = GetComponentInParent<BuildingUI_CostBox>();
+        if (eventTrigger != null && costBox != null)
         {
             EventTrigger.Entry entry = new EventTrigger.Entry();
             entry.eventID = EventTriggerType.PointerEnter;
             entry.callback.AddListener(delegate
             {
-                componentInParent.PointerEnterSub(this);
+                costBox.PointerEnterSub(this);
             });
-            componentInChildren.triggers.Add(entry);
+            eventTrigger.triggers.Add(entry);
             entry = new EventTrigger.Entry();
             entry.eventID = EventTriggerType.PointerExit;
             entry.callback.AddListener(delegate
             {
-                componentInParent.PointerExitSub(this);
+                costBox.PointerExitSub(this);
             });
-            componentInChildren.triggers.Add(entry);
+            eventTrigger.triggers.Add(entry);
         }
     }
 

@@ -31,18 +31,18 @@ public class EarlyAccessBlueprintFixer : MonoBehaviour
 		// duplicate.
 		if (NoteBook.HasUnlockedFrequencyNoteAtDestination(ChunkPointType.Landmark_RadioTower))
 		{
-			Item_Base itemByIndex = ItemManager.GetItemByIndex(372);
-			if (researchTable.CanResearchBlueprint(itemByIndex))
+			Item_Base blueprint = ItemManager.GetItemByIndex(372);
+			if (researchTable.CanResearchBlueprint(blueprint))
 			{
-				researchTable.ResearchBlueprint(itemByIndex);
+				researchTable.ResearchBlueprint(blueprint);
 			}
 		}
 		if (NoteBook.HasUnlockedFrequencyNoteAtDestination(ChunkPointType.Landmark_CaravanIsland))
 		{
-			Item_Base itemByIndex2 = ItemManager.GetItemByIndex(373);
-			if (researchTable.CanResearchBlueprint(itemByIndex2))
+			Item_Base blueprint = ItemManager.GetItemByIndex(373);
+			if (researchTable.CanResearchBlueprint(blueprint))
 			{
-				researchTable.ResearchBlueprint(itemByIndex2);
+				researchTable.ResearchBlueprint(blueprint);
 			}
 		}
 	}

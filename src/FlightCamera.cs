@@ -65,41 +65,41 @@ public class FlightCamera : MonoBehaviour
 		{
 			// Holding LeftControl multiplies both acceleration and the speed cap by 5, e.g. a cap
 			// of 10 becomes 50.
-			bool flag = Input.GetKey(KeyCode.LeftControl);
-			Vector3 vector = new Vector3(MyInput.GetAxis("Strafe"), 0f, MyInput.GetAxis("Walk"));
+			bool controlHeld = Input.GetKey(KeyCode.LeftControl);
+			Vector3 input = new Vector3(MyInput.GetAxis("Strafe"), 0f, MyInput.GetAxis("Walk"));
 			// Space wins over LeftShift when both are held.
 			if (Input.GetKey(KeyCode.Space))
 			{
-				vector.y = 1f;
+				input.y = 1f;
 			}
 			else if (Input.GetKey(KeyCode.LeftShift))
 			{
-				vector.y = -1f;
+				input.y = -1f;
 			}
 			if (!ChatTextFieldController.IsChatWindowSelected)
 			{
-				velocity += vector * (accelerationSpeed * (flag ? 5f : 1f)) * Time.deltaTime;
-				float num = (flag ? (maxVelocity * 5f) : maxVelocity);
+				velocity += input * (accelerationSpeed * (controlHeld ? 5f : 1f)) * Time.deltaTime;
+				float speedLimit = (controlHeld ? (maxVelocity * 5f) : maxVelocity);
 				// Each axis is clamped on its own, so diagonal speed can reach sqrt(3) times the
 				// cap.
-				velocity.x = Mathf.Clamp(velocity.x, -num, num);
-				velocity.y = Mathf.Clamp(velocity.y, -num, num);
-				velocity.z = Mathf.Clamp(velocity.z, -num, num);
+				velocity.x = Mathf.Clamp(velocity.x, -speedLimit, speedLimit);
+				velocity.y = Mathf.Clamp(velocity.y, -speedLimit, speedLimit);
+				velocity.z = Mathf.Clamp(velocity.z, -speedLimit, speedLimit);
 				// Forward and strafe follow the camera's own axes, but vertical movement is always
 				// along world up whatever the pitch.
 				base.transform.position += base.transform.forward * velocity.z * Time.deltaTime;
 				base.transform.position += base.transform.right * velocity.x * Time.deltaTime;
 				base.transform.position += Vector3.up * velocity.y * Time.deltaTime;
 				// An axis slows down only while its input is zero, so held keys keep full speed.
-				if (vector.x == 0f)
+				if (input.x == 0f)
 				{
 					velocity.x = Helper.Damp(velocity.x, 0f, 0.1f, Time.deltaTime * deAccelerationSpeed);
 				}
-				if (vector.y == 0f)
+				if (input.y == 0f)
 				{
 					velocity.y = Helper.Damp(velocity.y, 0f, 0.1f, Time.deltaTime * deAccelerationSpeed);
 				}
-				if (vector.z == 0f)
+				if (input.z == 0f)
 				{
 					velocity.z = Helper.Damp(velocity.z, 0f, 0.1f, Time.deltaTime * deAccelerationSpeed);
 				}
@@ -108,7 +108,7 @@ public class FlightCamera : MonoBehaviour
 			{
 				base.transform.LookAt(cameraLockTarget.position + Vector3.up * cameraOffset);
 			}
-			else if (Cheat.AllowCheatsForLocalPlayer() && flag && MyInput.GetButtonDown("RMB") && Helper.HitAtCursor(out var hitInfo, 1000f))
+			else if (Cheat.AllowCheatsForLocalPlayer() && controlHeld && MyInput.GetButtonDown("RMB") && Helper.HitAtCursor(out var hitInfo, 1000f))
 			{
 				// Jumps along the line to the hit point and stops 2 units short of it; a hit
 				// closer than 2 units moves the camera backwards.

@@ -21,22 +21,22 @@ public class FollowLocalPlayerXZ : MonoBehaviour
             {
 				// Without bounds only X and Z follow the player; Y stays where it is.
 				Vector3 position = base.transform.position;
-				Vector3 position2 = localPlayer.transform.position;
-				position.x = position2.x;
-				position.z = position2.z;
+				Vector3 playerPosition = localPlayer.transform.position;
+				position.x = playerPosition.x;
+				position.z = playerPosition.z;
 				base.transform.position = position;
 			}
             else
             {
                 // Clamping the player's local coordinates to 0..1 keeps this object inside the
                 // zone's unit box.
-                Vector3 vector = areaBounds.transform.InverseTransformPoint(localPlayer.transform.position);
+                Vector3 boundedPosition = areaBounds.transform.InverseTransformPoint(localPlayer.transform.position);
                 // For example, a local x of 1.4 becomes 1 and -0.2 becomes 0.
-                vector.x = Mathf.Clamp01(vector.x);
-                vector.y = Mathf.Clamp01(vector.y);
-                vector.z = Mathf.Clamp01(vector.z);
-                vector = areaBounds.transform.TransformPoint(vector);
-                base.transform.position = vector;
+                boundedPosition.x = Mathf.Clamp01(boundedPosition.x);
+                boundedPosition.y = Mathf.Clamp01(boundedPosition.y);
+                boundedPosition.z = Mathf.Clamp01(boundedPosition.z);
+                boundedPosition = areaBounds.transform.TransformPoint(boundedPosition);
+                base.transform.position = boundedPosition;
             }
         }
     }

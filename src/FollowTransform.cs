@@ -32,11 +32,11 @@ public class FollowTransform : MonoBehaviour
 				// Keeps this object's own height when Y-following is off.
 				position.y = base.transform.position.y;
 			}
-			Vector3 vector = position + offsetFromTarget;
+			Vector3 targetPosition = position + offsetFromTarget;
 			// Skips the write when nothing changed, so SetPosition overrides only run on movement.
-			if (base.transform.position != vector)
+			if (base.transform.position != targetPosition)
 			{
-				SetPosition(vector);
+				SetPosition(targetPosition);
 			}
 		}
 		if (followRotation && base.transform.rotation != target.rotation)

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 
 /// <summary>Changes the active weather.</summary>
-// - sender: sends the message to update the active weather.
 [Serializable]
 public class Message_WeatherManager_SetWeather : Message_NetworkBehaviour
 {

@@ -101,9 +101,9 @@ public class Tank_Gauge : MonoBehaviour
 
     public bool IsCurrentGaugeValueDifferentFromPreviousSentValue(float currentGaugeValue)
     {
-        int difference = (int)Math.Round(currentGaugeValue, 0);
+        int roundedValue = (int)Math.Round(currentGaugeValue, 0);
 
-        if (previouslySentFuelGaugeValue != difference)
+        if (previouslySentFuelGaugeValue != roundedValue)
             return true;
 
         return false;

@@ -236,16 +236,16 @@ public class TradingPostUI : MonoBehaviour
                 // slots are not shown.
                 for (int i = 0; i < rightPanelRequiredCostsUI.Length; i++)
                 {
-                    UI_Cost item = rightPanelRequiredCostsUI[i];
-                    item.gameObject.SetActiveSafe(i < selectedBuyableItem.cost.Length);
-                    if (item.gameObject.activeSelf)
+                    UI_Cost costUI = rightPanelRequiredCostsUI[i];
+                    costUI.gameObject.SetActiveSafe(i < selectedBuyableItem.cost.Length);
+                    if (costUI.gameObject.activeSelf)
                     {
                         int playerItemCount = localPlayer.Inventory.GetItemCount(selectedBuyableItem.cost[i].item);
                         if (playerItemCount < selectedBuyableItem.cost[i].amount)
                         {
                             allRequirementsMet = false;
                         }
-                        item.Refresh(selectedBuyableItem.cost[i], playerItemCount);
+                        costUI.Refresh(selectedBuyableItem.cost[i], playerItemCount);
                     }
                 }
                 // Reputation is checked before stock, so locked items say not enough reputation
