@@ -229,22 +229,22 @@ public class Container : MonoBehaviour_ID_Network, IRaycastable
         {
             case Messages.Container_SpawnObject:
                 Message_Container_ObjectIndex spawnMessage = msg as Message_Container_ObjectIndex;
-                Network_Player p = Network.GetPlayerFromID(spawnMessage.SteamID);
+                Network_Player player = Network.GetPlayerFromID(spawnMessage.SteamID);
 
                 if (Raft_Network.IsHost)
                 {
                     // The host ignores requests made on behalf of a different player than the
                     // sender.
-                    if (p != Network.GetPlayerFromID(remoteID))
+                    if (player != Network.GetPlayerFromID(remoteID))
                         return false;
 
                     // The host assigns its own index instead of using the one from the client.
                     spawnMessage.itemObjectIndex = SaveAndLoad.GetUniqueObjectIndex();
-                    SpawnObjectLocal(p, spawnMessage.itemObjectIndex);
+                    SpawnObjectLocal(player, spawnMessage.itemObjectIndex);
                 }
                 else
                 {
-                    SpawnObjectLocal(p, spawnMessage.itemObjectIndex);
+                    SpawnObjectLocal(player, spawnMessage.itemObjectIndex);
                 }
 
                 return true;
